@@ -45,6 +45,9 @@ namespace MiroTro.Tests
 
         Juego(Func<Juego, IEnumerable<object>> guion, double segundos)
         {
+            // Under Xvfb no window manager gives the window focus, and an inactive game sleeps
+            // between frames; a player's window is active, with one Update a frame.
+            InactiveSleepTime = TimeSpan.Zero;
             this.guion.Push(guion(this).GetEnumerator());
             limite = segundos;
         }
