@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
+using MiroTro.VirtualPads;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -182,6 +183,19 @@ namespace MiroTro.Tests
         {
             yield return Bajar(tecla);
             yield return Subir(tecla);
+        }
+
+        /// <summary>
+        /// One press of a virtual pad's button (MandosVirtuales' numbering): a frame that reads
+        /// it down, then one that reads it up.
+        /// </summary>
+        public static IEnumerable<object> PulsarBoton(int jugador, int boton)
+        {
+            Buttons boton2 = new Buttons[] { Buttons.A, Buttons.B, Buttons.X, Buttons.Y, 0, 0, Buttons.Start }[boton];
+            MandosVirtuales.Boton(jugador, boton, true);
+            yield return Hasta(() => GamePad.GetState(jugador).IsButtonDown(boton2));
+            MandosVirtuales.Boton(jugador, boton, false);
+            yield return Hasta(() => GamePad.GetState(jugador).IsButtonUp(boton2));
         }
 
         public static Func<bool> Hasta(Func<bool> condicion)
