@@ -12,7 +12,7 @@ namespace MiroTro.Tests
         /// Jumps with the key until the runner crosses the line, pressing when the swinging
         /// indicator stands near the middle of its bar, as a player aiming for speed does.
         /// </summary>
-        internal static IEnumerable<object> Correr(Juego j, int jugador, Keys tecla)
+        internal static IEnumerable<object> Correr(Juego j, int jugador, Func<IEnumerable<object>> saltar)
         {
             Saltador s = Juego.Privado<Saltador[]>(j.Prueba, "lSaltadores")[jugador];
             while (!s.terminado)
@@ -20,7 +20,7 @@ namespace MiroTro.Tests
                 yield return Juego.Hasta(() => s.terminado || !s.saltando && Math.Abs(Juego.Privado<Vector2>(s, "posicionIndicador").X - 130) < 15);
                 if (!s.terminado)
                 {
-                    yield return Juego.Pulsar(tecla);
+                    yield return saltar();
                     yield return Juego.Hasta(() => !s.saltando || s.terminado);
                 }
             }
@@ -42,19 +42,19 @@ namespace MiroTro.Tests
         }
 
         /// <summary>
-        /// Waits on the scoreboard until its prompt shows, checks Enter did nothing before it,
-        /// then continues with Enter.
+        /// Waits on the scoreboard until its prompt shows, checks a press did nothing before
+        /// it, then continues with a press.
         /// </summary>
-        internal static IEnumerable<object> PasarRanking(Juego j)
+        internal static IEnumerable<object> PasarRanking(Juego j, Func<IEnumerable<object>> pasar)
         {
             Ranking r = Ranking.getInstance();
             yield return Juego.Hasta(() => j.Prueba == r);
-            yield return Juego.Pulsar(Keys.Enter);
+            yield return pasar();
             Assert.Same(r, j.Prueba);
             Assert.Equal("Game", j.Pantalla);
             yield return Juego.Hasta(() => Juego.Privado<bool>(r, "mostrarPasar"));
             Assert.InRange(Juego.Privado<float>(r, "tiempoTotal"), 2.0f, 2.1f);
-            yield return Juego.Pulsar(Keys.Enter);
+            yield return pasar();
         }
 
         /// <summary>
@@ -89,12 +89,12 @@ namespace MiroTro.Tests
 
             yield return Juego.Pulsar(Keys.Z);
             Assert.True(saltadores[1].saltando);
-            yield return Correr(j, 0, Keys.Q);
+            yield return Correr(j, 0, () => Juego.Pulsar(Keys.Q));
             Assert.Equal(1, saltadores[0].posicionMeta);
             yield return Juego.Hasta(() => saltadores[1].terminado);
             Assert.Equal(2, saltadores[1].posicionMeta);
 
-            yield return PasarRanking(j);
+            yield return PasarRanking(j, () => Juego.Pulsar(Keys.Enter));
             yield return Juego.Hasta(() => j.Pantalla == "Main");
         }
     }

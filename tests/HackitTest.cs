@@ -25,6 +25,31 @@ namespace MiroTro.Tests
             Assert.Equal(new[] { 15, 10, 0, 0 }, Ranking.getInstance().puntuaciones);
         }
 
+        /// <summary>
+        /// The countdown is over and the button shown to this player has a while left before
+        /// it changes, so a press now is read against it.
+        /// </summary>
+        static bool Estable(Hackit hackit, int jugador)
+        {
+            return !Juego.Privado<bool>(hackit, "cuentaAtras") && Juego.Privado<float[]>(hackit, "lCambios")[jugador] > 0.3f;
+        }
+
+        /// <summary>
+        /// Presses the shown button on the player's pad, each press adding 5, until the bar
+        /// is over 1000 and the player has a place.
+        /// </summary>
+        internal static IEnumerable<object> LlenarBarra(Hackit hackit, int jugador)
+        {
+            float[] carga = Juego.Privado<float[]>(hackit, "lCarga");
+            while (Juego.Privado<int[]>(hackit, "finalPos")[jugador] == 0)
+            {
+                float antes = carga[jugador];
+                yield return Juego.Hasta(() => Estable(hackit, jugador));
+                yield return Juego.PulsarBoton(jugador, Juego.Privado<int[]>(hackit, "lBotonAct")[jugador]);
+                Assert.Equal(Math.Min(antes + 5, 1000), carga[jugador]);
+            }
+        }
+
         static IEnumerable<object> Guion(Juego j)
         {
             MandosVirtuales.Conectar(2);
@@ -39,23 +64,10 @@ namespace MiroTro.Tests
             yield return Juego.Pulsar(Keys.Enter);
             Hackit hackit = Assert.IsType<Hackit>(j.Prueba);
             float[] carga = Juego.Privado<float[]>(hackit, "lCarga");
-            int[] boton = Juego.Privado<int[]>(hackit, "lBotonAct");
-            float[] cambio = Juego.Privado<float[]>(hackit, "lCambios");
-            // Each press waits until the shown button has a while left before it changes.
-            Func<bool> estable = () => !Juego.Privado<bool>(hackit, "cuentaAtras") && cambio[0] > 0.3f;
-
-            yield return Juego.Hasta(estable);
-            yield return Juego.PulsarBoton(0, (boton[0] + 1) % 4);
+            yield return Juego.Hasta(() => Estable(hackit, 0));
+            yield return Juego.PulsarBoton(0, (Juego.Privado<int[]>(hackit, "lBotonAct")[0] + 1) % 4);
             Assert.Equal(985, carga[0]);
-            while (carga[0] < 1000)
-            {
-                float antes = carga[0];
-                yield return Juego.Hasta(estable);
-                yield return Juego.PulsarBoton(0, boton[0]);
-                Assert.Equal(antes + 5, carga[0]);
-            }
-            yield return Juego.Hasta(estable);
-            yield return Juego.PulsarBoton(0, boton[0]);
+            yield return LlenarBarra(hackit, 0);
             Assert.Equal(new[] { 1, 2, 0, 0 }, Juego.Privado<int[]>(hackit, "finalPos"));
             Assert.Equal(995, carga[1]);
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework.Input;
+using MiroTro.VirtualPads;
 using Xunit;
 
 namespace MiroTro.Tests
@@ -37,15 +38,17 @@ namespace MiroTro.Tests
         }
 
         /// <summary>
-        /// That many throws standing still, each scored 0 and passed on with Enter.
+        /// That many throws standing still, each scored 0 and passed on: with Space and Enter,
+        /// or with X and Start on the thrower's pad.
         /// </summary>
-        internal static IEnumerable<object> TirosQuietos(Juego j, int tiros)
+        internal static IEnumerable<object> TirosQuietos(Juego j, int tiros, bool mandos = false)
         {
             for (int i = 0; i < tiros; i++)
             {
-                yield return Juego.Pulsar(Keys.Space);
+                int jugador = Juego.Privado<int>(j.Prueba, "turno") - 1;
+                yield return mandos ? Juego.PulsarBoton(jugador, MandosVirtuales.X) : Juego.Pulsar(Keys.Space);
                 yield return Juego.Hasta(() => Juego.Privado<bool>(j.Prueba, "tiroAcabado"));
-                yield return Juego.Pulsar(Keys.Enter);
+                yield return mandos ? Juego.PulsarBoton(jugador, MandosVirtuales.Start) : Juego.Pulsar(Keys.Enter);
             }
         }
 

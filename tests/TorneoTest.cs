@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework.Input;
+using MiroTro.VirtualPads;
 using Xunit;
 
 namespace MiroTro.Tests
@@ -34,11 +35,11 @@ namespace MiroTro.Tests
             yield return Juego.Pulsar(Keys.Enter);
             Assert.IsType<CarreraSacos>(j.Prueba);
 
-            yield return CarreraSacosTest.Correr(j, 0, Keys.Q);
+            yield return CarreraSacosTest.Correr(j, 0, () => Juego.Pulsar(Keys.Q));
             yield return Juego.Hasta(() => j.Prueba == r);
             Assert.Equal(2, r.sigPrueba);
             Assert.Equal(new[] { 15, 10, 0, 0 }, r.puntosConseguidos);
-            yield return CarreraSacosTest.PasarRanking(j);
+            yield return CarreraSacosTest.PasarRanking(j, () => Juego.Pulsar(Keys.Enter));
             yield return Juego.Hasta(() => j.Prueba is LanzamientoCd);
             LanzamientoCd cd = (LanzamientoCd)j.Prueba;
 
@@ -52,7 +53,50 @@ namespace MiroTro.Tests
             yield return Juego.Hasta(() => j.Prueba == r);
             Assert.Equal(3, r.sigPrueba);
             Assert.Equal(new[] { 10, 15, 0, 0 }, r.puntosConseguidos);
-            yield return CarreraSacosTest.PasarRanking(j);
+            yield return CarreraSacosTest.PasarRanking(j, () => Juego.Pulsar(Keys.Enter));
+            yield return Juego.Hasta(() => j.Pantalla == "Main");
+        }
+
+        /// <summary>
+        /// Two players with two virtual pads: the race, the CD throw and Hackit, each played
+        /// on the pads and each followed by its scoreboard, then Main, with all three summed.
+        /// </summary>
+        [Fact]
+        public void ConMandosElTorneoLlegaAlHackitYSumaLasTresPruebas()
+        {
+            Juego.EnProceso("TorneoTest.TorneoConMandos");
+        }
+
+        static void TorneoConMandos()
+        {
+            Juego.Jugar(j => GuionConMandos(j), 120);
+            Assert.Equal(new[] { 45, 35, 0, 0 }, Ranking.getInstance().puntuaciones);
+        }
+
+        static IEnumerable<object> GuionConMandos(Juego j)
+        {
+            Ranking r = Ranking.getInstance();
+            Func<IEnumerable<object>> start = () => Juego.PulsarBoton(1, MandosVirtuales.Start);
+            MandosVirtuales.Conectar(2);
+            yield return Juego.Hasta(() => (int)j.Campo("numMandos") == 2);
+            yield return Juego.Pulsar(Keys.Down);
+            yield return Juego.Pulsar(Keys.Enter);
+            yield return Juego.Pulsar(Keys.Down);
+            yield return Juego.Pulsar(Keys.Down);
+            yield return Juego.Pulsar(Keys.Enter);
+
+            yield return CarreraSacosTest.Correr(j, 0, () => Juego.PulsarBoton(0, MandosVirtuales.A));
+            yield return CarreraSacosTest.PasarRanking(j, start);
+            yield return Juego.Hasta(() => j.Prueba is LanzamientoCd);
+            yield return LanzamientoCdTest.TirosQuietos(j, 6, true);
+            yield return CarreraSacosTest.PasarRanking(j, start);
+
+            yield return Juego.Hasta(() => j.Prueba is Hackit);
+            yield return HackitTest.LlenarBarra((Hackit)j.Prueba, 0);
+            yield return Juego.Hasta(() => j.Prueba == r);
+            Assert.Equal(4, r.sigPrueba);
+            Assert.Equal(new[] { 15, 10, 0, 0 }, r.puntosConseguidos);
+            yield return CarreraSacosTest.PasarRanking(j, start);
             yield return Juego.Hasta(() => j.Pantalla == "Main");
         }
     }
