@@ -358,6 +358,8 @@ namespace MiroTro
                                 break;
                             case MenuOptions.Inventory:
                                 mCurrentScreen = Screen.Main;
+                                // Left from the scoreboard, the next event must show it again.
+                                Ranking.getInstance().active = false;
                                 break;
                             case MenuOptions.ExitGame:
                                 Exit();

@@ -8,8 +8,9 @@ namespace MiroTro.Tests
     public class PausaTest
     {
         /// <summary>
-        /// Escape in an event opens the pause menu, whose rows don't wrap: the first resumes the
-        /// same event where it stopped, the second returns to Main, the third ends the game.
+        /// Escape in an event or a scoreboard opens the pause menu, whose rows don't wrap: the
+        /// first resumes the same event where it stopped, the second returns to Main, the third
+        /// ends the game.
         /// </summary>
         [Fact]
         public void LaPausaReanudaVuelveAlPrincipalOSale()
@@ -48,9 +49,24 @@ namespace MiroTro.Tests
             yield return Juego.Pulsar(Keys.Enter);
             Assert.Equal("Main", j.Pantalla);
 
-            yield return CarreraSacosTest.ElegirPrueba(1);
-            yield return Juego.Pulsar(Keys.Enter);
-            Assert.IsType<LanzamientoCd>(j.Prueba);
+            // Left from a scoreboard, the next event still ends on its scoreboard.
+            for (int vez = 0; vez < 2; vez++)
+            {
+                // The event screen keeps its last row, so the second time it is already on the
+                // CD throw.
+                yield return CarreraSacosTest.ElegirPrueba(1 - vez);
+                yield return Juego.Pulsar(Keys.Enter);
+                yield return LanzamientoCdTest.TirosQuietos(j, 6);
+                yield return Juego.Hasta(() => j.Prueba == Ranking.getInstance());
+                if (vez == 0)
+                {
+                    yield return Juego.Pulsar(Keys.Escape);
+                    Assert.Equal("Menu", j.Pantalla);
+                    yield return Juego.Pulsar(Keys.Down);
+                    yield return Juego.Pulsar(Keys.Enter);
+                    Assert.Equal("Main", j.Pantalla);
+                }
+            }
             yield return Juego.Pulsar(Keys.Escape);
             yield return Juego.Pulsar(Keys.Down);
             yield return Juego.Pulsar(Keys.Down);
