@@ -19,8 +19,7 @@ namespace MiroTro.Tests
 
         static void Arrancar()
         {
-            bool solo = Juego.Jugar(j => Guion(j));
-            Assert.True(solo);
+            Juego.Jugar(j => Guion(j));
         }
 
         static IEnumerable<object> Guion(Juego j)
@@ -31,6 +30,7 @@ namespace MiroTro.Tests
             Assert.Equal("Main", j.Pantalla);
             Assert.Equal("PruebaIndividual", j.Campo("mMainMenuOption").ToString());
             Assert.NotNull(Juego.Privado<object>(Ranking.getInstance(), "fondoPuntuaciones"));
+            j.FinEsperado = true;
             yield return Juego.Pulsar(Keys.Escape);
             throw new Exception("the game still runs after Escape on Main");
         }

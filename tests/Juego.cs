@@ -43,6 +43,7 @@ namespace MiroTro.Tests
         readonly Stopwatch reloj = Stopwatch.StartNew();
         readonly double limite;
         public int Fotograma;
+        public bool FinEsperado;
 
         Juego(Func<Juego, IEnumerable<object>> guion, double segundos)
         {
@@ -87,10 +88,10 @@ namespace MiroTro.Tests
 
         /// <summary>
         /// Runs the game until it exits. The script yields conditions, each awaited one check a
-        /// frame, and steps of other scripts, run in place. Returns true when the game ended on
-        /// its own before the script did; the harness closes it otherwise.
+        /// frame, and steps of other scripts, run in place. The harness closes the game when the
+        /// script ends; the game may end on its own only once the script set FinEsperado.
         /// </summary>
-        public static bool Jugar(Func<Juego, IEnumerable<object>> guion, double segundos = 60)
+        public static void Jugar(Func<Juego, IEnumerable<object>> guion, double segundos = 60)
         {
             using (Juego juego = new Juego(guion, segundos))
             {
@@ -99,7 +100,7 @@ namespace MiroTro.Tests
                 {
                     System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(juego.fallo).Throw();
                 }
-                return !juego.guionAcabado;
+                Assert.True(juego.guionAcabado || juego.FinEsperado, "the game ended before its script did");
             }
         }
 
@@ -168,14 +169,14 @@ namespace MiroTro.Tests
         public static IEnumerable<object> Bajar(Keys tecla)
         {
             Tecla(tecla, true);
-            yield return (Func<bool>)(() => Keyboard.GetState().IsKeyDown(tecla));
+            yield return Hasta(() => Keyboard.GetState().IsKeyDown(tecla));
         }
 
         /// <summary>Releases a key and waits for the frame that sees it up.</summary>
         public static IEnumerable<object> Subir(Keys tecla)
         {
             Tecla(tecla, false);
-            yield return (Func<bool>)(() => Keyboard.GetState().IsKeyUp(tecla));
+            yield return Hasta(() => Keyboard.GetState().IsKeyUp(tecla));
         }
 
         /// <summary>One press: a frame with the key down, then a frame with it up.</summary>

@@ -19,7 +19,7 @@ namespace MiroTro.Tests
 
         static void Navegar()
         {
-            Assert.True(Juego.Jugar(j => Guion(j)));
+            Juego.Jugar(j => Guion(j));
         }
 
         static IEnumerable<object> Guion(Juego j)
@@ -48,6 +48,7 @@ namespace MiroTro.Tests
             yield return Juego.Pulsar(Keys.Down);
             yield return Juego.Pulsar(Keys.Down);
             Assert.Equal("ExitGame", fila());
+            j.FinEsperado = true;
             yield return Juego.Pulsar(Keys.Enter);
             throw new Exception("the game still runs after ExitGame");
         }

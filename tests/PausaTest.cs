@@ -20,7 +20,7 @@ namespace MiroTro.Tests
 
         static void Pausar()
         {
-            Assert.True(Juego.Jugar(j => Guion(j)));
+            Juego.Jugar(j => Guion(j));
         }
 
         static IEnumerable<object> Guion(Juego j)
@@ -72,6 +72,7 @@ namespace MiroTro.Tests
             yield return Juego.Pulsar(Keys.Down);
             yield return Juego.Pulsar(Keys.Down);
             Assert.Equal("ExitGame", fila());
+            j.FinEsperado = true;
             yield return Juego.Pulsar(Keys.Enter);
             throw new Exception("the game still runs after the pause's third row");
         }
