@@ -25,14 +25,23 @@ namespace MiroTro.Tests
             Assert.Equal(new[] { 25, 25, 0, 0 }, Ranking.getInstance().puntuaciones);
         }
 
+        /// <summary>
+        /// Torneo on the main screen, then two players on its player screen, which opens on
+        /// PlayerFour.
+        /// </summary>
+        static IEnumerable<object> ElegirTorneo()
+        {
+            yield return Juego.Pulsar(Keys.Down);
+            yield return Juego.Pulsar(Keys.Enter);
+            yield return Juego.Pulsar(Keys.Down);
+            yield return Juego.Pulsar(Keys.Down);
+            yield return Juego.Pulsar(Keys.Enter);
+        }
+
         static IEnumerable<object> Guion(Juego j)
         {
             Ranking r = Ranking.getInstance();
-            yield return Juego.Pulsar(Keys.Down);
-            yield return Juego.Pulsar(Keys.Enter);
-            yield return Juego.Pulsar(Keys.Down);
-            yield return Juego.Pulsar(Keys.Down);
-            yield return Juego.Pulsar(Keys.Enter);
+            yield return ElegirTorneo();
             Assert.IsType<CarreraSacos>(j.Prueba);
 
             yield return CarreraSacosTest.Correr(j, 0, () => Juego.Pulsar(Keys.Q));
@@ -79,11 +88,7 @@ namespace MiroTro.Tests
             Func<IEnumerable<object>> start = () => Juego.PulsarBoton(1, MandosVirtuales.Start);
             MandosVirtuales.Conectar(2);
             yield return Juego.Hasta(() => (int)j.Campo("numMandos") == 2);
-            yield return Juego.Pulsar(Keys.Down);
-            yield return Juego.Pulsar(Keys.Enter);
-            yield return Juego.Pulsar(Keys.Down);
-            yield return Juego.Pulsar(Keys.Down);
-            yield return Juego.Pulsar(Keys.Enter);
+            yield return ElegirTorneo();
 
             yield return CarreraSacosTest.Correr(j, 0, () => Juego.PulsarBoton(0, MandosVirtuales.A));
             yield return CarreraSacosTest.PasarRanking(j, start);
