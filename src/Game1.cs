@@ -809,12 +809,12 @@ namespace MiroTro
                     Color mandoColor = Color.White;
                     Color mandoColor2 = Color.White;
                     Color mandoColor3 = Color.White;
-                    // Graying applies only when the chosen event is Hackit. mandoColor tints the
+                    // Graying applies only to Hackit as a single event. mandoColor tints the
                     // two-player row, mandoColor2 the three-player row and mandoColor3 the
                     // four-player row. The selected row is always drawn Gold, even when it would
                     // be gray. With 2 pads the player can still move onto PlayerThree and see it
                     // gold, but Enter then fails the pad check in Update and no event starts.
-                    if (mGameMenuOption == GameMenu.HackIt)
+                    if (mMainMenuOption == MainMenu.PruebaIndividual && mGameMenuOption == GameMenu.HackIt)
                     {
                         //Por defecto ponemos a gris los que no se pueden elegir
                         mandoColor = Color.Gray;

@@ -386,9 +386,9 @@ namespace MiroTro
                     lPosBarra[i] = new Vector2(779, 511);
                 }
 
-                // Every bar starts at 995. Finishing needs a charge strictly above 1000, so two
-                // correct presses (995 → 1000 → 1005) finish a player who makes no mistakes.
-                lCarga[i] = 995;
+                // Every bar starts empty. Finishing needs a charge strictly above 1000, so 201
+                // correct presses finish a player who makes no mistakes.
+                lCarga[i] = 0;
                 lBotAntPulsados[i] = new bool[4];
                 for (int j = 0; j < 4; j++)
                 {

@@ -698,7 +698,7 @@ namespace MiroTro
             {
                 string texto3 = "Pulsa Enter/Start para pasar de turno";
                 Vector2 FontOrigin3 = Font1.MeasureString(texto3) / 2;
-                spriteBatch.DrawString(Font1, texto3, new Vector2(FontPos.X, 250), Color.Orange, 0, FontOrigin2, 1, SpriteEffects.None, 0.5f);
+                spriteBatch.DrawString(Font1, texto3, new Vector2(FontPos.X, 250), Color.Orange, 0, FontOrigin3, 1, SpriteEffects.None, 0.5f);
 
             }
             // Only active players get a row. Column j is the j-th throw, spaced 75 pixels apart,
@@ -711,7 +711,7 @@ namespace MiroTro
                         {
                             string texto4 = "" + ((int)puntuaciones[j][i]);
                             Vector2 FontOrigin4 = Font1.MeasureString(texto4) / 2;
-                            spriteBatch.DrawString(Font1, texto4 , new Vector2(850 + 75 * j, 565 + (32 * i)), Color.Black, 0, FontOrigin2, 0.6f, SpriteEffects.None, 1);
+                            spriteBatch.DrawString(Font1, texto4 , new Vector2(850 + 75 * j, 565 + (32 * i)), Color.Black, 0, FontOrigin4, 0.6f, SpriteEffects.None, 1);
                         }
                     }
                 }

@@ -118,9 +118,8 @@ namespace MiroTro
             {
                 if (buttonPressed || isStartOn)
                 {
-                    // Passes unless both Enter and Start were already down last frame; one input
-                    // held alone does not block it.
-                    if (!(mPrevEnter && mPrevGamePad))
+                    // Passes only on a fresh press: neither Enter nor Start was down last frame.
+                    if (!(mPrevEnter || mPrevGamePad))
                     {
                         this.pasar = true;
                     }

@@ -59,7 +59,7 @@ namespace MiroTro.Tests
 
         /// <summary>
         /// Two players: after the countdown Q runs to the line and takes 15; Z, left alone on
-        /// the track, takes place 2 and 10; Enter leaves the scoreboard for Main.
+        /// the track, takes place 2 and 10; a fresh Enter leaves the scoreboard for Main.
         /// </summary>
         [Fact]
         public void ElPrimeroEnLlegarGanaYElUltimoQuedaSegundo()
@@ -94,7 +94,15 @@ namespace MiroTro.Tests
             yield return Juego.Hasta(() => saltadores[1].terminado);
             Assert.Equal(2, saltadores[1].posicionMeta);
 
-            yield return PasarRanking(j, () => Juego.Pulsar(Keys.Enter));
+            // Enter held over the 2 s leaves the scoreboard up; a fresh press passes it.
+            Ranking r = Ranking.getInstance();
+            yield return Juego.Hasta(() => j.Prueba == r);
+            yield return Juego.Bajar(Keys.Enter);
+            yield return Juego.Hasta(() => Juego.Privado<bool>(r, "mostrarPasar"));
+            yield return j.Fotogramas(5);
+            Assert.Same(r, j.Prueba);
+            yield return Juego.Subir(Keys.Enter);
+            yield return Juego.Pulsar(Keys.Enter);
             yield return Juego.Hasta(() => j.Pantalla == "Main");
         }
     }

@@ -10,8 +10,9 @@ namespace MiroTro.Tests
     {
         /// <summary>
         /// Two virtual pads: three players are more than the pads and start nothing; with two,
-        /// after the countdown a wrong button takes 10 off, the shown one adds 5 until the bar
-        /// is over 1000, and the places give 15 and 10; any pad's Start leaves the scoreboard.
+        /// after the countdown the bars are empty, a wrong button leaves 0 at 0 and takes 10
+        /// off 15, the shown one adds 5 until the bar is over 1000, and the places give 15 and
+        /// 10; any pad's Start leaves the scoreboard.
         /// </summary>
         [Fact]
         public void ConDosMandosElPrimeroEnLlenarLaBarraGana()
@@ -36,12 +37,12 @@ namespace MiroTro.Tests
 
         /// <summary>
         /// Presses the shown button on the player's pad, each press adding 5, until the bar
-        /// is over 1000 and the player has a place.
+        /// is over hasta, or over 1000 and the player has a place.
         /// </summary>
-        internal static IEnumerable<object> LlenarBarra(Hackit hackit, int jugador)
+        internal static IEnumerable<object> LlenarBarra(Hackit hackit, int jugador, float hasta = 1000)
         {
             float[] carga = Juego.Privado<float[]>(hackit, "lCarga");
-            while (Juego.Privado<int[]>(hackit, "finalPos")[jugador] == 0)
+            while (Juego.Privado<int[]>(hackit, "finalPos")[jugador] == 0 && carga[jugador] <= hasta)
             {
                 float antes = carga[jugador];
                 yield return Juego.Hasta(() => Estable(hackit, jugador));
@@ -66,10 +67,14 @@ namespace MiroTro.Tests
             float[] carga = Juego.Privado<float[]>(hackit, "lCarga");
             yield return Juego.Hasta(() => Estable(hackit, 0));
             yield return Juego.PulsarBoton(0, (Juego.Privado<int[]>(hackit, "lBotonAct")[0] + 1) % 4);
-            Assert.Equal(985, carga[0]);
+            Assert.Equal(0, carga[0]);
+            yield return LlenarBarra(hackit, 0, 10);
+            yield return Juego.Hasta(() => Estable(hackit, 0));
+            yield return Juego.PulsarBoton(0, (Juego.Privado<int[]>(hackit, "lBotonAct")[0] + 1) % 4);
+            Assert.Equal(5, carga[0]);
             yield return LlenarBarra(hackit, 0);
             Assert.Equal(new[] { 1, 2, 0, 0 }, Juego.Privado<int[]>(hackit, "finalPos"));
-            Assert.Equal(995, carga[1]);
+            Assert.Equal(0, carga[1]);
 
             yield return Juego.Hasta(() => j.Prueba == Ranking.getInstance());
             yield return Juego.Hasta(() => Juego.Privado<bool>(Ranking.getInstance(), "mostrarPasar"));

@@ -9,9 +9,9 @@ namespace MiroTro.Tests
     public class TorneoTest
     {
         /// <summary>
-        /// Two players with no pads: the sack race, its scoreboard, the CD throw, its
-        /// scoreboard, then Main, since Hackit lacks pads; each scoreboard shows previous + won,
-        /// and the totals add up both events.
+        /// Two players with no pads, after leaving HackIt's event screen with Escape: the sack
+        /// race, its scoreboard, the CD throw, its scoreboard, then Main, since Hackit lacks
+        /// pads; each scoreboard shows previous + won, and the totals add up both events.
         /// </summary>
         [Fact]
         public void ElTorneoSumaLasPruebasYSinMandosAcabaTrasElCd()
@@ -41,6 +41,13 @@ namespace MiroTro.Tests
         static IEnumerable<object> Guion(Juego j)
         {
             Ranking r = Ranking.getInstance();
+            // HackIt, left with Escape on the event screen, does not grey the tournament's rows.
+            yield return Juego.Pulsar(Keys.Enter);
+            yield return Juego.Pulsar(Keys.Down);
+            yield return Juego.Pulsar(Keys.Down);
+            Assert.Equal("HackIt", j.Campo("mGameMenuOption").ToString());
+            yield return Juego.Pulsar(Keys.Escape);
+            Assert.Equal("Main", j.Pantalla);
             yield return ElegirTorneo();
             Assert.IsType<CarreraSacos>(j.Prueba);
 
