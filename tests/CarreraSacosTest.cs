@@ -100,7 +100,7 @@ namespace MiroTro.Tests
             yield return Juego.Bajar(Keys.Enter);
             yield return Juego.Hasta(() => Juego.Privado<bool>(r, "mostrarPasar"));
             yield return j.Fotogramas(5);
-            Assert.Same(r, j.Prueba);
+            Assert.Equal("Game", j.Pantalla);
             yield return Juego.Subir(Keys.Enter);
             yield return Juego.Pulsar(Keys.Enter);
             yield return Juego.Hasta(() => j.Pantalla == "Main");
